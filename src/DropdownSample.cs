@@ -1,0 +1,17 @@
+using TMPro;
+using UnityEngine;
+
+public class DropdownSample : MonoBehaviour {
+    [SerializeField] private TextMeshProUGUI text;
+    [SerializeField] private TMP_Dropdown dropdownWithoutPlaceholder;
+    [SerializeField] private TMP_Dropdown dropdownWithPlaceholder;
+
+    public void OnButtonClick()
+    {
+        // A value of -1 on the placeholder dropdown counts as no selection. The other dropdown's
+        // value is not checked.
+        text.text = dropdownWithPlaceholder.value > -1
+         ? $"Selected values:\n{dropdownWithoutPlaceholder.value} - {dropdownWithPlaceholder.value}"
+         : "Error: Please make a selection";
+    }
+}
