@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.SceneManagement;
-using configevents;
 
 //classe permetant de choisir les enemies d'un combat a partir d'un encounter
 

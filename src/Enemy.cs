@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using TMPro;
 using UnityEngine;
 using UnityEngine.UI;
-using configevents;
 
 //Classe enemy contennant les information d'un ennemi
 public class Enemy : Caracter

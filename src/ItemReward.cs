@@ -38,7 +38,7 @@ public class ItemReward : MonoBehaviour
     {
         GameObject.Find("AudioManager").GetComponent<AudioManager>().Play("click");
         Hero hero = GameObject.Find("Hero").GetComponent<Hero>();
-        if(item.itemData != null){
+        if(itemData != null){
             // A weapon replaces the hero's single weapon, while other items are appended.
             if(isWeapon){
                 hero.heroData.weapon = weapon.itemData;

@@ -1,7 +1,6 @@
 using System.Collections;
 using System.Collections.Generic;
 using System.IO;
-using configevents;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
 using TMPro;
-using UnityEngine.WSA;
 using UnityEngine.UI;
 using UnityEngine.EventSystems;
 

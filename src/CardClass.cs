@@ -1,0 +1,5 @@
+public enum CardClass
+{
+    purifier,
+    psyker
+}

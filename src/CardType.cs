@@ -1,0 +1,5 @@
+public enum CardType
+{
+    attack,
+    strategy
+}

@@ -1,0 +1,7 @@
+public enum Rarity
+{
+    starter,
+    common,
+    uncommon,
+    rare
+}

@@ -1,0 +1,12 @@
+public enum TriggerCondition
+{
+    StartOfCombat,
+    EndOfCombat,
+    StartOfTurn,
+    EndOfTurn,
+    EnemyDeath,
+    AttackReceived,
+    AttackPlayed,
+    StrategyPlayed,
+    PlayerDeath
+}
