@@ -148,7 +148,7 @@ public static class Program
             return;
         }
         Hero hero = Find<Hero>("Hero");
-        Console.WriteLine("  Héros : " + string.Join(" ; ", Texts(hero.gameObject).Take(1).Concat(new[] { hero.healthBar.healthBarText.text.Replace("\n", "/"), "PA " + hero.PAText.text, "classe " + hero.classText.text })));
+        Console.WriteLine("  " + hero.heroNameText.text + " : " + hero.healthBar.healthBarText.text.Replace("\n", "/") + " PV, PA " + hero.PAText.text + ", " + (hero.heroClass == CardClass.purifier ? "munitions " : "psy ") + hero.classText.text);
         foreach (Enemy enemy in turns.playArea.GetComponentsInChildren<Enemy>())
         {
             Console.WriteLine("  " + enemy.enemyName + " : " + enemy.healthBar.healthBarText.text.Replace("\n", "/") + " PV, prochaine action " + enemy.nextAction.name + " " + enemy.valueText.text);
