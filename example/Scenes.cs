@@ -297,8 +297,7 @@ public static class Scenes
         ClassHover hover = Object("ClassHover", go.transform).AddComponent<ClassHover>();
         hover.weapon = WeaponView("WeaponView", hover.transform, false).gameObject;
         hover.grid = Object("EchoGrid", hover.transform).transform;
-        hover.backlashBox = Object("EchoBox", prefabs);
-        Text("EchoText", hover.backlashBox.transform);
+        hover.backlashBox = Text("EchoBox", prefabs).gameObject;
         hero.classHover = hover;
 
         hero.deckListMenu = Menu<DeckListMenu>("DeckListMenu", card);

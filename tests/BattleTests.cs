@@ -433,14 +433,17 @@ public class BattleTests : GameTest
     {
         Fight(CardClass.purifier, "ChefDesDockers");
         ClassHover hover = Hero.classHover;
-        hover.OnPointerEnter(null);
         Weapon weapon = hover.weapon.GetComponent<Weapon>();
-        weapon.OnPointerEnter(null);
-        Assert.Equal("Rechargement", Find<Card>("ReloadCard").nameText.text);
-        weapon.OnPointerExit(null);
-        Assert.False(Shown("ReloadCard"));
-        hover.OnPointerExit(null);
-        Assert.False(Shown("WeaponView"));
+        for (int time = 0; time < 2; time++)
+        {
+            hover.OnPointerEnter(null);
+            weapon.OnPointerEnter(null);
+            Assert.Equal("Rechargement", Find<Card>("ReloadCard").nameText.text);
+            weapon.OnPointerExit(null);
+            Assert.False(Shown("ReloadCard"));
+            hover.OnPointerExit(null);
+            Assert.False(Shown("WeaponView"));
+        }
 
         EnemyPassifHover passif = Enemies[0].passifIcone.GetComponent<EnemyPassifHover>();
         passif.OnPointerEnter(null);
@@ -454,12 +457,15 @@ public class BattleTests : GameTest
         Fight(CardClass.psyker, "ChefDesDockers");
         Effect<EchoBurnEffect>(2, Hero);
         Effect<EchoDiscardEffect>(2, Hero);
-        Hero.classHover.OnPointerEnter(null);
-        Assert.Equal(new[] { "Vous inflige <b>Brulûre</b>(2)", "Défausse 2 cartes aléatoire de votre main" },
-            GameObject.Find("EchoGrid").GetComponentsInChildren<TextMeshProUGUI>().Select(t => t.text));
-        Hero.classHover.OnPointerExit(null);
-        Host.Frame();
-        Assert.Equal(0, Hero.classHover.grid.childCount);
+        for (int time = 0; time < 2; time++)
+        {
+            Hero.classHover.OnPointerEnter(null);
+            Assert.Equal(new[] { "Vous inflige <b>Brulûre</b>(2)", "Défausse 2 cartes aléatoire de votre main" },
+                GameObject.Find("EchoGrid").GetComponentsInChildren<TextMeshProUGUI>().Select(t => t.text));
+            Hero.classHover.OnPointerExit(null);
+            Host.Frame();
+            Assert.Equal(0, Hero.classHover.grid.childCount);
+        }
     }
 
     [Fact]

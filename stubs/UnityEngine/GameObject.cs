@@ -64,8 +64,16 @@ namespace UnityEngine
 
         public T[] GetComponentsInChildren<T>()
         {
+            // The object itself is always searched; its children only when they are active.
             var found = new List<T>();
-            if (activeInHierarchy) Collect(this, found);
+            foreach (Component c in components)
+            {
+                if (c is T t) found.Add(t);
+            }
+            if (activeInHierarchy)
+            {
+                foreach (Transform child in rect.children) Collect(child.gameObject, found);
+            }
             return found.ToArray();
         }
 
