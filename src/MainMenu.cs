@@ -54,6 +54,7 @@ public class MainMenu : MonoBehaviour
         audioManager.StopAllMusic();
         audioManager.StopAllCoroutines();
         audioManager.Play("click");
+        mainMenu.SetActive(false);
         SceneManager.LoadScene("TitleScreen");
     }
     public void OnClickQuit()

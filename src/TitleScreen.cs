@@ -42,6 +42,7 @@ public class TitleScreen : MonoBehaviour
 
         audioManager.Stop("titleIntro");
         audioManager.Stop("titleLoop");
+        audioManager.StopAllCoroutines();
         audioManager.Play("start_click");
         // The biome name doubles as the music key; a null name becomes an empty one.
         audioManager.Play(saveData.encounterData.biomeName ?? "");

@@ -56,15 +56,17 @@ public class ScreenTests : GameTest
     [Fact]
     public void J2_Continue_ResumesOnTheEncounterOrTheFight()
     {
-        Choice(CardClass.purifier).LaunchRun();
+        StartSave start = Choice(CardClass.purifier);
+        start.encounterData.encounterNumber = 3;
+        start.LaunchRun();
         Load("TitleScreen");
         Find<TitleScreen>("TitleScreen").OnClickContinu();
+        Host.Run(3);
+        Assert.Equal("EncounterScene", Host.activeScene);
         Assert.True(Sound("Spatioport").isPlaying);
         Assert.False(Sound("titleLoop").isPlaying);
-        Host.Frame();
-        Assert.Equal("EncounterScene", Host.activeScene);
 
-        StartSave start = Choice(CardClass.purifier);
+        start = Choice(CardClass.purifier);
         start.rewardData.nbReward = 2;
         start.LaunchRun();
         Load("TitleScreen");
@@ -91,10 +93,13 @@ public class ScreenTests : GameTest
         Assert.Single(GameObject.FindGameObjectsWithTag("MainMenu"));
 
         Audio.Play("Spatioport");
+        Host.Press(KeyCode.Escape);
+        Host.Frame();
         menu.OnClickTitleScreen();
         Assert.False(Sound("Spatioport").isPlaying);
         Host.Frame();
         Assert.Equal("TitleScreen", Host.activeScene);
+        Assert.False(Shown("PauseMenu"));
         menu.OnClickQuit();
         Assert.True(Host.quit);
     }
