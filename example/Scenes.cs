@@ -410,7 +410,7 @@ public static class Scenes
         rewards.psykerSpeChoice = Object("PsykerSpeChoice", null, false);
         Text("SpeTitle", rewards.psykerSpeChoice.transform, "Choisissez votre voie");
         rewards.psykerOption1 = CardView("PsykerOption1", rewards.psykerSpeChoice.transform).gameObject;
-        rewards.psykerOption2 = Text("PsykerOption2", rewards.psykerSpeChoice.transform, "L'autre voie").gameObject;
+        rewards.psykerOption2 = CardView("PsykerOption2", rewards.psykerSpeChoice.transform).gameObject;
 
         turns.deckManager = deck;
         turns.enemyManager = enemies;

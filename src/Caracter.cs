@@ -213,7 +213,7 @@ public class Caracter : MonoBehaviour
 
     public void SetForce(int i)
     {
-        force = 0;
+        force = i;
         stateBar.StateChange();
     }
 

@@ -170,7 +170,7 @@ public class Card : MonoBehaviour
             value = effectValues[i];
 
             // The hero is looked up by object name on every pass through the loop.
-            Hero hero = GameObject.Find("Hero").GetComponent<Hero>();
+            Hero hero = GameObject.Find("Hero")?.GetComponent<Hero>();
 
             // `is` also matches subclasses, and only the first matching branch writes text. A type
             // that derives from another tested type has to be checked before it, or it gets the

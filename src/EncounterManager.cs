@@ -266,7 +266,7 @@ public class EncounterManager : MonoBehaviour
     }
 
     /// <summary>
-    /// Shows either the encounter's fixed card list or nbReward random cards drawn from the hero's
+    /// Shows either the encounter's fixed card list or up to nbReward random cards drawn from the
     /// class pool. An extra null entry stands for taking nothing.
     /// </summary>
     public void CardReward()   
@@ -374,11 +374,10 @@ public class EncounterManager : MonoBehaviour
             }
 
             List<int> randomNumber = new List<int>();
-            for(int i = 0; i<encounter.nbReward; i++)
+            for(int i = 0; i<encounter.nbReward && i < validCards.Count; i++)
             {
                 int random = 0;
-                // Draws distinct indices; if nbReward exceeds validCards.Count this loop never
-                // ends. With no valid cards, index 0 is used on an empty list and throws.
+                // Draws distinct indices; at most one reward per valid card is shown.
                 do
                 {
                     random = Random.Range(0, validCards.Count);
@@ -511,10 +510,9 @@ public class EncounterManager : MonoBehaviour
             }
 
             List<int> randomNumber = new List<int>();
-            for (int i = 0; i < encounter.nbReward; i++)
+            for (int i = 0; i < encounter.nbReward && i < validItems.Count; i++)
             {
-                // Same distinct-index draw as for cards: it needs at least nbReward valid items,
-                // or it loops forever or throws.
+                // Same distinct-index draw as for cards, at most one reward per valid item.
                 int random = 0;
                 do
                 {

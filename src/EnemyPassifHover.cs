@@ -21,12 +21,16 @@ public class EnemyPassifHover : MonoBehaviour, IPointerEnterHandler, IPointerExi
             if (enemy.passifs[i] is ShieldAction)
             {
                 textToDisplay = textToDisplay + " Gagne " + enemy.passifValues[i].ToString() + " bouclier";
-                // Plural only above 1: value 3 gives "Gagne 3 boucliers."
+                // Plural only above 1: value 3 gives "Gagne 3 boucliers". The period ends the
+                // sentence only at start of combat, which adds no trigger phrase.
                 if (enemy.passifValues[i] > 1)
                 {
                     textToDisplay = textToDisplay + "s";
                 }
-                textToDisplay = textToDisplay + ".";
+                if (enemy.triggers[i] == TriggerCondition.StartOfCombat)
+                {
+                    textToDisplay = textToDisplay + ".";
+                }
             }
             else if (enemy.passifs[i] is BleedImuneAction)
             {

@@ -115,6 +115,7 @@ public class ItemManager : MonoBehaviour
             if(targetItem != null)
             {
                 hero.items.Remove(targetItem);
+                items.Remove(targetItem);
                 hero.itemNumberText.text = hero.items.Count.ToString();
                 return;
             }

@@ -141,7 +141,8 @@ public class RewardManager : MonoBehaviour
     }
 
     /// <summary>
-    /// Picks one rare spec1 card from the Psyker folder for psykerOption1.
+    /// Picks one rare spec1 card from the Psyker folder for psykerOption1, and one rare card of any
+    /// other subtype for psykerOption2.
     /// </summary>
     public void PsykerSpeChoice()
     {
@@ -165,11 +166,15 @@ public class RewardManager : MonoBehaviour
         }
 
 
-        // cardSpe1 must not be empty: Random.Range(0, 0) returns 0, and indexing an empty list
+        // Both pools must not be empty: Random.Range(0, 0) returns 0, and indexing an empty list
         // throws.
         int rng = Random.Range(0, cardSpe1.Count);
         psykerOption1.GetComponent<Card>().cardData = cardSpe1[rng];
         psykerOption1.GetComponent<Card>().SetUp();
+
+        rng = Random.Range(0, cardSpe2.Count);
+        psykerOption2.GetComponent<Card>().cardData = cardSpe2[rng];
+        psykerOption2.GetComponent<Card>().SetUp();
 
         psykerSpeChoice.SetActive(true);
     }
@@ -203,7 +208,7 @@ public class RewardManager : MonoBehaviour
     }
 
     /// <summary>
-    /// Same as OnClickSpe1Choice, but records spec2 and takes the Purifier's second weapon.
+    /// Same as OnClickSpe1Choice, but records spec2 and takes the second weapon or card.
     /// </summary>
     public void OnClickSpe2Choice()
     {
@@ -215,7 +220,7 @@ public class RewardManager : MonoBehaviour
                 hero.heroData.weapon = purifierOption2.GetComponent<Weapon>().itemData;
                 break;
             case CardClass.psyker:
-                hero.heroData.deck.Add(psykerOption1.GetComponent<Card>().cardData);
+                hero.heroData.deck.Add(psykerOption2.GetComponent<Card>().cardData);
                 break;
             default:
                 Debug.Log("hero sans classe valide");
@@ -229,7 +234,7 @@ public class RewardManager : MonoBehaviour
     }
 
     /// <summary>
-    /// Shows the card reward grid. It holds either the fixed cards from RewardData, or nbReward
+    /// Shows the card reward grid. It holds either the fixed cards from RewardData, or up to nbReward
     /// random cards drawn from the generic, class and biome folders.
     /// </summary>
     public void CardReward()
@@ -339,10 +344,9 @@ public class RewardManager : MonoBehaviour
             }
 
             List<int> cardIndex = new List<int>();
-            // Each reward takes an index not used yet, so no card is shown twice. nbReward must
-            // not exceed listCards.Count, otherwise no free index remains and the do-while never
-            // ends.
-            for (int i = 0; i < encounter.nbReward; i++)
+            // Each reward takes an index not used yet, so no card is shown twice, and no more
+            // rewards than listCards.Count are shown.
+            for (int i = 0; i < encounter.nbReward && i < listCards.Count; i++)
             {
                 int rng;
                 do
@@ -374,7 +378,7 @@ public class RewardManager : MonoBehaviour
 
     /// <summary>
     /// Shows the item reward grid, mirroring CardReward. It holds either the fixed items, or
-    /// nbReward random items the hero does not own yet.
+    /// up to nbReward random items the hero does not own yet.
     /// </summary>
     public void ItemReward()
     {
@@ -486,8 +490,8 @@ public class RewardManager : MonoBehaviour
             }
 
             List<int> cardIndex = new List<int>();
-            // The same rule as for cards applies: nbReward must not exceed listItems.Count.
-            for (int i = 0; i < encounter.nbReward; i++)
+            // The same rule as for cards applies: no more rewards than listItems.Count.
+            for (int i = 0; i < encounter.nbReward && i < listItems.Count; i++)
             {
 
                 int rng;

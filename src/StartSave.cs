@@ -64,12 +64,13 @@ public class StartSave : MonoBehaviour
     }
 
     /// <summary>
-    /// Writes the starting data without setting an RNG state, then jumps straight to BattleScene.
+    /// Writes the starting data with the current RNG state, then jumps straight to BattleScene.
     /// </summary>
     public void TestBattle()
     {
         audioManager.Play("click");
         saveData = new SaveData();
+        saveData.state = Random.state;
         saveData.heroData = heroData;
         saveData.enemies = enemies;
         saveData.encounterData = encounterData;

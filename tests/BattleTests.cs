@@ -312,8 +312,11 @@ public class BattleTests : GameTest
         rewards = Find<RewardManager>("RewardManager");
         Assert.True(Shown("PsykerSpeChoice"));
         Assert.Equal("Résonance", rewards.psykerOption1.GetComponent<Card>().nameText.text);
+        CardData second = rewards.psykerOption2.GetComponent<Card>().cardData;
+        Assert.Equal(Rarity.rare, second.rarity);
+        Assert.NotEqual(CardSubType.spec1, second.cardSubType);
         rewards.OnClickSpe2Choice();
-        Assert.Equal("Résonance", ReadSave().heroData.deck.Last().cardName);
+        Assert.Equal(second.cardName, ReadSave().heroData.deck.Last().cardName);
         Assert.Equal(CardSubType.spec2, ReadSave().heroData.heroSpe);
 
         Fight(CardClass.purifier, s => s.encounterData.biomeName = "Egouts", "Larve");
@@ -333,6 +336,12 @@ public class BattleTests : GameTest
         Assert.Equal("1", Hero.itemNumberText.text);
         Host.Frame();
         Assert.Equal("BattleScene", Host.activeScene);
+        // Each item saves the hero once: the third death in the same fight is a defeat.
+        Hero.TakeDamage(80, Enemies[0]);
+        Assert.Empty(Hero.items);
+        Hero.TakeDamage(80, Enemies[0]);
+        Host.Frame();
+        Assert.Equal("DefeatScreen", Host.activeScene);
 
         Fight(CardClass.purifier, "RatDesSoutes");
         Hero.TakeDamage(80, Enemies[0]);

@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
+using System.Threading.Tasks;
 using UnityEngine;
 using Xunit;
 
@@ -256,6 +257,11 @@ public class RuleTests : GameTest
         Assert.Contains(cards, c => c.cardName == "Résonance");
         Assert.Contains(cards, c => c.cardName == "Choc mental");
         Assert.DoesNotContain(cards, c => c.rarity == Rarity.starter);
+        // More rewards asked than cards of the rolled rarity: each is offered once, no endless draw.
+        Encounter.encounter.nbReward = 30;
+        Assert.True(Task.Run(() => cards = Offered(Encounter.CardReward, r => r.GetComponent<CardReward>().cardData)).Wait(5000));
+        Assert.InRange(cards.Count, 3, 29);
+        Assert.Equal(cards.Count, cards.Distinct().Count());
 
         start = Choice(CardClass.purifier);
         start.heroData.items.Add(Asset<ItemData>("Biome/Generic/Item/Generic/PlaqueDeBlindage"));
@@ -266,6 +272,13 @@ public class RuleTests : GameTest
         for (int i = 0; i < 60; i++) items.AddRange(Offered(Encounter.ItemReward, r => r.GetComponent<ItemReward>().itemData).Take(2));
         Assert.DoesNotContain(items, i => i.itemName == "Plaque de blindage" || i.itemName == "Fusil toxique" || i.itemName == "Lance-flammes");
         Assert.Contains(items, i => i.itemName == "Épines électriques");
+
+        // A hero who owns every item left is offered only "nothing".
+        start = Choice(CardClass.psyker);
+        start.heroData.items.AddRange(Resources.LoadAll<ItemData>("Biome/Generic/Item/Generic"));
+        Run(start, "EncounterScene");
+        Encounter.encounter = Asset<EncounterNode>("Biome/Spatioport/Encounter/NormalEncounter/ConsigneOubliee");
+        Assert.Equal(new ItemData[] { null }, Offered(Encounter.ItemReward, r => r.GetComponent<ItemReward>().itemData));
     }
 
     [Fact]
@@ -304,8 +317,18 @@ public class RuleTests : GameTest
         Assert.Equal(2, rare.Count);
         Assert.All(rare, i => Assert.Equal(Rarity.rare, i.rarity));
         Assert.Equal(0, rewards.encounter.nbReward);
+        // Stage 1 is always rare: a hero who owns every rare item is offered none.
+        Hero.items.AddRange(Resources.LoadAll<ItemData>("Biome/Generic/Item/Generic"));
+        rewards.encounter = Data(new List<CardData>(), new List<ItemData>());
+        Assert.Empty(Offered(rewards.GiveReward, r => r.GetComponent<ItemReward>()?.itemData));
         rewards.encounterData.encounterNumber = 3;
         rewards.encounter = Data(new List<CardData>(), new List<ItemData>());
         Assert.Equal(2, Offered(rewards.GiveReward, r => r.GetComponent<CardReward>()?.cardData).Count);
+        // More rewards asked than cards of the rolled rarity: each is offered once, no endless draw.
+        rewards.encounter = new RewardData(new List<CardData>(), new List<ItemData>(), 30, false);
+        List<CardData> cards = null;
+        Assert.True(Task.Run(() => cards = Offered(rewards.GiveReward, r => r.GetComponent<CardReward>()?.cardData)).Wait(5000));
+        Assert.InRange(cards.Count, 3, 29);
+        Assert.Equal(cards.Count, cards.Distinct().Count());
     }
 }
