@@ -198,11 +198,11 @@ public class Deck : MonoBehaviour
     
     //quand une carte est mise au cimetier on l'ajoute au cimetiere (si pas unique ou pas deja jouée)
     public void OnCardDestroy(events.CardDestroy evt){
-        var castedCard = evt.card.gameObject.GetComponent<Card>();
+        var card = evt.card.gameObject.GetComponent<Card>();
         // A card is kept unless it is both unique and already played, so a played unique card
         // leaves the cycle.
-        if(!castedCard.unique || !castedCard.hasBeenPlayed){
-            graveyardList.Add(castedCard.cardData);
+        if(!card.unique || !card.hasBeenPlayed){
+            graveyardList.Add(card.cardData);
         }
     }
 }

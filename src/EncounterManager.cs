@@ -79,8 +79,8 @@ public class EncounterManager : MonoBehaviour
         {
             // An empty Finalboss folder makes Random.Range return 0 and the indexing below throw.
             List<EncounterNode> finalEncounter = new List<EncounterNode>(Resources.LoadAll<EncounterNode>("Biome/" + encounterData.biomeName + "/Encounter/Finalboss"));
-            int indexx = Random.Range(0, finalEncounter.Count);
-            encounter = finalEncounter[indexx];
+            int index = Random.Range(0, finalEncounter.Count);
+            encounter = finalEncounter[index];
             encounterData.alreadyEncountered.Add(encounter);
             encounterData.encounterNumber = 1;
 

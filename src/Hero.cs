@@ -182,7 +182,7 @@ public class Hero : Caracter
         } 
     }
 
-    public void ResestPA(){
+    public void ResetPA(){
         currentPA = maxPA;
         ChangePA();
     }

@@ -482,14 +482,14 @@ public class RewardManager : MonoBehaviour
             {
                 for (int i = 0; i < listItems.Count; i++)
                 {
-                    ItemData temp_card = listItems[i];
+                    ItemData temp_item = listItems[i];
                     int rng = Random.Range(i, listItems.Count);
                     listItems[i] = listItems[rng];
-                    listItems[rng] = temp_card;
+                    listItems[rng] = temp_item;
                 }
             }
 
-            List<int> cardIndex = new List<int>();
+            List<int> itemIndex = new List<int>();
             // The same rule as for cards applies: no more rewards than listItems.Count.
             for (int i = 0; i < encounter.nbReward && i < listItems.Count; i++)
             {
@@ -498,9 +498,9 @@ public class RewardManager : MonoBehaviour
                 do
                 {
                     rng = Random.Range(0, listItems.Count);
-                } while (cardIndex.Contains(rng));
+                } while (itemIndex.Contains(rng));
 
-                cardIndex.Add(rng);
+                itemIndex.Add(rng);
 
 
                 GameObject itemReward_ = Instantiate(itemReward, new Vector3(0, 0, 0), Quaternion.identity);

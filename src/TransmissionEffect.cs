@@ -3,7 +3,7 @@ using UnityEngine;
 /// <summary>
 /// A TargetCardEffect; value and target go straight to EffectManager.Transmission.
 /// </summary>
-[CreateAssetMenu(fileName = "TransimissionEffect", menuName = "My Game/Card Effect/TransmissionEffect")]
+[CreateAssetMenu(fileName = "TransmissionEffect", menuName = "My Game/Card Effect/TransmissionEffect")]
 public class TransmissionEffect : TargetCardEffect
 {   
 

@@ -134,7 +134,7 @@ public class TurnSystem : MonoBehaviour
 
         // les heros reprennent des AP
         yield return new WaitForSecondsRealtime(0.5f);
-        hero.ResestPA();
+        hero.ResetPA();
 
         deckManager.DrawX(hero.handSize);
         // Cleared last, so End Turn stays locked until the new hand is drawn.
