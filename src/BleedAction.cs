@@ -1,6 +1,6 @@
 using UnityEngine;
 
-[CreateAssetMenuAttribute(fileName = "BleedAction", menuName = "My Game/Enemy Action/BleedAction")]
+[CreateAssetMenu(fileName = "BleedAction", menuName = "My Game/Enemy Action/BleedAction")]
 public class BleedAction : EnemyAction
 {
     /// <summary>

@@ -1,6 +1,6 @@
 using UnityEngine;
 
-[CreateAssetMenuAttribute(fileName = "BleedImuneAction", menuName = "My Game/Enemy Action/BleedImuneAction")]
+[CreateAssetMenu(fileName = "BleedImuneAction", menuName = "My Game/Enemy Action/BleedImuneAction")]
 public class BleedImuneAction : EnemyAction
 {
     /// <summary>

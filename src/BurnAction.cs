@@ -1,6 +1,6 @@
 using UnityEngine;
 
-[CreateAssetMenuAttribute(fileName = "BurnAction", menuName = "My Game/Enemy Action/BurnAction")]
+[CreateAssetMenu(fileName = "BurnAction", menuName = "My Game/Enemy Action/BurnAction")]
 public class BurnAction : EnemyAction
 {
     /// <summary>

@@ -1,6 +1,6 @@
 using UnityEngine;
 
-[CreateAssetMenuAttribute(fileName = "BurnImuneAction", menuName = "My Game/Enemy Action/BurnImuneAction")]
+[CreateAssetMenu(fileName = "BurnImuneAction", menuName = "My Game/Enemy Action/BurnImuneAction")]
 public class BurnImuneAction : EnemyAction
 {
     /// <summary>

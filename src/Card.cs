@@ -46,7 +46,7 @@ public class Card : MonoBehaviour
     public void SetUp()
     {
         nameText.text = cardData.cardName;
-        effectText.text = "" + "";
+        effectText.text = "";
         costText.text = "" + cardData.cost;
         artwork.sprite = cardData.artwork;
 

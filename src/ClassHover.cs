@@ -53,7 +53,7 @@ public class ClassHover : MonoBehaviour, IPointerEnterHandler, IPointerExitHandl
                     // it from there.
                     backlashEffects[i].value = backlashValues[i];
                     switch(backlashEffects[i]){
-                        case LoseLifeEffect effect:
+                        case LoseLifeEffect:
                             // A negative value is shown as health lost, so -3 reads "Perd 3 PV".
                             if(backlashEffects[i].value < 0){
                                 // Appends to whatever text the prefab already holds instead of
@@ -63,22 +63,22 @@ public class ClassHover : MonoBehaviour, IPointerEnterHandler, IPointerExitHandl
                                 tmp.GetComponentInChildren<TextMeshProUGUI>().text = tmp.GetComponentInChildren<TextMeshProUGUI>().text + "Soigne "+ backlashEffects[i].value.ToString()+" PV";
                             }
                         break;
-                        case BurnEffect effect:
+                        case BurnEffect:
                             tmp.GetComponentInChildren<TextMeshProUGUI>().text = tmp.GetComponentInChildren<TextMeshProUGUI>().text + "Vous inflige <b>Brulûre</b>("+ backlashEffects[i].value.ToString()+")";
                         break;
-                        case PoisonEffect effect:
+                        case PoisonEffect:
                             tmp.GetComponentInChildren<TextMeshProUGUI>().text = tmp.GetComponentInChildren<TextMeshProUGUI>().text + "Vous inflige <b>Contamination</b>("+ backlashEffects[i].value.ToString()+")";
                         break;
-                        case BleedEffect effect:
+                        case BleedEffect:
                             tmp.GetComponentInChildren<TextMeshProUGUI>().text = tmp.GetComponentInChildren<TextMeshProUGUI>().text + "Vous inflige <b>Saignement</b>("+ backlashEffects[i].value.ToString()+")";
                         break;
-                        case TmpWeakEffect effect:
+                        case TmpWeakEffect:
                             tmp.GetComponentInChildren<TextMeshProUGUI>().text = tmp.GetComponentInChildren<TextMeshProUGUI>().text + "Vous inflige <b>Affaiblissement</b>("+ backlashEffects[i].value.ToString()+")";
                         break;
-                        case TmpFrailEffect effect:
+                        case TmpFrailEffect:
                             tmp.GetComponentInChildren<TextMeshProUGUI>().text = tmp.GetComponentInChildren<TextMeshProUGUI>().text + "Vous inflige <b>Fragilité</b>("+ backlashEffects[i].value.ToString()+")";
                         break;
-                        case DiscardEffect effect:
+                        case DiscardEffect:
                             tmp.GetComponentInChildren<TextMeshProUGUI>().text = tmp.GetComponentInChildren<TextMeshProUGUI>().text + "Défausse "+ backlashEffects[i].value.ToString()+" carte";
                             // Adds the plural "s" only when more than one card is discarded.
                             if(backlashEffects[i].value > 1){
@@ -100,23 +100,23 @@ public class ClassHover : MonoBehaviour, IPointerEnterHandler, IPointerExitHandl
                     // the shared asset.
                     positifBacklashEffects[i].value = positifBacklashValues[i];
                     switch(positifBacklashEffects[i]){
-                        case HealEffect effect:
+                        case HealEffect:
                             if(positifBacklashEffects[i].value < 0){
                                 tmp.GetComponentInChildren<TextMeshProUGUI>().text = tmp.GetComponentInChildren<TextMeshProUGUI>().text + "Perd "+ (-positifBacklashEffects[i].value).ToString()+" PV";
                             }else{
                                 tmp.GetComponentInChildren<TextMeshProUGUI>().text = tmp.GetComponentInChildren<TextMeshProUGUI>().text + "Soigne "+ positifBacklashEffects[i].value.ToString()+" PV";
                             }
                         break;
-                        case PurgeEffect effect:
+                        case PurgeEffect:
                             tmp.GetComponentInChildren<TextMeshProUGUI>().text = tmp.GetComponentInChildren<TextMeshProUGUI>().text + "Retire tous vos effets négatifs";
                         break;
-                        case ForceEffect effect:
+                        case ForceEffect:
                             tmp.GetComponentInChildren<TextMeshProUGUI>().text = tmp.GetComponentInChildren<TextMeshProUGUI>().text + "Gagne <b>Puissance</b>("+ positifBacklashEffects[i].value.ToString()+")";
                         break;
-                        case ResistanceEffect effect:
+                        case ResistanceEffect:
                             tmp.GetComponentInChildren<TextMeshProUGUI>().text = tmp.GetComponentInChildren<TextMeshProUGUI>().text + "Gagne <b>Résistance</b>("+ positifBacklashEffects[i].value.ToString()+")";
                         break;
-                        case DrawEffect effect:
+                        case DrawEffect:
                             tmp.GetComponentInChildren<TextMeshProUGUI>().text = tmp.GetComponentInChildren<TextMeshProUGUI>().text + "Pioche "+ positifBacklashEffects[i].value.ToString()+" carte";
                             // Adds the plural "s" only when more than one card is drawn.
                             if(positifBacklashEffects[i].value > 1){

@@ -1,6 +1,6 @@
 using UnityEngine;
 
-[CreateAssetMenuAttribute(fileName = "DamageAction", menuName = "My Game/Enemy Action/DamageAction")]
+[CreateAssetMenu(fileName = "DamageAction", menuName = "My Game/Enemy Action/DamageAction")]
 public class DamageAction : EnemyAction
 {
     public override void ExecuteAction(EnemyManager enemyManager, Caracter self)

@@ -102,7 +102,7 @@ public class EffectManager : MonoBehaviour
     {
         if (!hero.overwork)
         {
-            hero.GetComponent<Hero>().GainPA(amount);
+            hero.GainPA(amount);
         }
     }
     public void Force(int amount, Caracter target)
@@ -412,7 +412,7 @@ public class EffectManager : MonoBehaviour
     public void IT0_P_010Target(int amount, Caracter target)
     {
         // Random.value lies in [0,1], so the <= test gives roughly a 50% chance.
-        float random = UnityEngine.Random.value;
+        float random = Random.value;
         if (random <= 0.5f)
         {
             Confuse(amount, target);
@@ -420,7 +420,7 @@ public class EffectManager : MonoBehaviour
     }
     public void IT0_P_010All(int amount, Caracter target)
     {
-        float random = UnityEngine.Random.value;
+        float random = Random.value;
         if (random <= 0.5f)
         {
             ConfuseAll(amount, target);
@@ -594,7 +594,7 @@ public class EffectManager : MonoBehaviour
         if(hero.currentPA > 0)
         {
             Debug.Log("item 21 trigger");
-            float random = UnityEngine.Random.value;
+            float random = Random.value;
             Debug.Log("random = " + random);
             if (random <= 0.3f)
             {
@@ -605,7 +605,7 @@ public class EffectManager : MonoBehaviour
     public void IT_G_022(int amount, Caracter target)
     {
         Debug.Log("item 22 trigger");
-        float random = UnityEngine.Random.value;
+        float random = Random.value;
         Debug.Log("random = " + random);
         if (random < 0.3f)
         {

@@ -304,12 +304,12 @@ public class EncounterManager : MonoBehaviour
             switch (hero.heroClass)
             {
                 case CardClass.purifier:
-                    cardPool.AddRange(new List<CardData>(Resources.LoadAll<CardData>("Biome/Generic/Card/Purifier")));
-                    cardPool.AddRange(new List<CardData>(Resources.LoadAll<CardData>("Biome/" + encounterData.biomeName + "/Card/" + "Purifier")));
+                    cardPool.AddRange(Resources.LoadAll<CardData>("Biome/Generic/Card/Purifier"));
+                    cardPool.AddRange(Resources.LoadAll<CardData>("Biome/" + encounterData.biomeName + "/Card/Purifier"));
                     break;
                 case CardClass.psyker:
-                    cardPool.AddRange(new List<CardData>(Resources.LoadAll<CardData>("Biome/Generic/Card/Psyker")));
-                    cardPool.AddRange(new List<CardData>(Resources.LoadAll<CardData>("Biome/" + encounterData.biomeName + "/Card/Psyker")));
+                    cardPool.AddRange(Resources.LoadAll<CardData>("Biome/Generic/Card/Psyker"));
+                    cardPool.AddRange(Resources.LoadAll<CardData>("Biome/" + encounterData.biomeName + "/Card/Psyker"));
                     break;
                 default:
                     Debug.Log("erreur de class sur le hero");
@@ -444,7 +444,7 @@ public class EncounterManager : MonoBehaviour
             // alone.
             if(hero.heroClass == CardClass.purifier)
             {
-                itemPool.AddRange(new List<ItemData>(Resources.LoadAll<ItemData>("Biome/Generic/Item/Purifier")));
+                itemPool.AddRange(Resources.LoadAll<ItemData>("Biome/Generic/Item/Purifier"));
             }
 
             List<ItemData> validItems = new List<ItemData>(itemPool);

@@ -72,8 +72,7 @@ public class Enemy : Caracter
         }
         else if (hasPatern)
         {
-            var tmpAction = actions[i];
-            nextAction = tmpAction;
+            nextAction = actions[i];
             baseValue = values[i];
             // Cycles through the pattern: with 3 actions, i goes 0, 1, 2, 0.
             i = (i + 1) % len;
@@ -100,7 +99,7 @@ public class Enemy : Caracter
         bool clBuff = false;
         switch (nextAction)
         {
-        case ShieldAction shield:
+        case ShieldAction _:
             // Rounds up after each step: base 5 with resistance 1 gives 6, then one frail gives
             // ceil(5.4) = 6.
             value = (int)Math.Ceiling(value * (1 + resistance*0.1f));
@@ -110,7 +109,7 @@ public class Enemy : Caracter
             }
             valueText.text = value.ToString();
             break;
-        case DamageAction damage:
+        case DamageAction _:
             // Base 7 with force 1 gives 8, then weak 2 gives ceil(6.4) = 7. From ten combined weak
             // stacks the result drops to 0.
             value = (int)Math.Ceiling(value * (1 + force*0.1f));
@@ -142,10 +141,10 @@ public class Enemy : Caracter
         // Buff and debuff subclasses share one icon. Other actions need a sprite named after the
         // action asset in Resources/Artwork/ActionIcone.
         if (clDebuf) {
-            nextActionIcone.sprite = Resources.Load<Sprite>($"Artwork/ActionIcone/DebufAction");
+            nextActionIcone.sprite = Resources.Load<Sprite>("Artwork/ActionIcone/DebufAction");
         }
         else if(clBuff){
-            nextActionIcone.sprite = Resources.Load<Sprite>($"Artwork/ActionIcone/BuffAction");
+            nextActionIcone.sprite = Resources.Load<Sprite>("Artwork/ActionIcone/BuffAction");
         }
         else{
             nextActionIcone.sprite = Resources.Load<Sprite>($"Artwork/ActionIcone/{nextAction.name}");

@@ -12,7 +12,7 @@ public class HealthBar : MonoBehaviour
 
     public void HealthChange()
     {
-        healthBarText.text = caracter.currentHealth.ToString() + "\n" + caracter.maxHealth.ToString(); ;
+        healthBarText.text = caracter.currentHealth.ToString() + "\n" + caracter.maxHealth.ToString();
         // The float cast avoids integer division: 30 of 40 gives 0.75, so the green bar is 0.75 ×
         // maxWidth wide.
         float percent = (float)caracter.currentHealth / caracter.maxHealth;

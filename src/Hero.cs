@@ -68,9 +68,8 @@ public class Hero : Caracter
     // Start is called before the first frame update
     void Start()
     {
-        // The ?? never applies because ToString does not return null here.
-        deckNumberText.text = heroData.deck.Count.ToString() ?? "";
-        itemNumberText.text = heroData.items.Count.ToString() ?? "";
+        deckNumberText.text = heroData.deck.Count.ToString();
+        itemNumberText.text = heroData.items.Count.ToString();
 
         // The event config is optional; every invoke below uses ?. so a missing EventManager is
         // tolerated.
@@ -203,7 +202,7 @@ public class Hero : Caracter
     }
 
     public void ChangeAmmunition(){
-        classText.text = weapon.ammunition.ToString() ?? "";
+        classText.text = weapon.ammunition.ToString();
     }
 
     public void SetPsyCounter(int value){

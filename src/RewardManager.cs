@@ -269,14 +269,14 @@ public class RewardManager : MonoBehaviour
             switch (hero.heroClass)
             {
                 case CardClass.purifier:
-                    cards.AddRange(new List<CardData>(Resources.LoadAll<CardData>("Biome/Generic/Card/Purifier")));
+                    cards.AddRange(Resources.LoadAll<CardData>("Biome/Generic/Card/Purifier"));
                     // The path uses biomeName as a folder name. A biome with no such folder adds
                     // nothing, because LoadAll then returns an empty array.
-                    cards.AddRange(new List<CardData>(Resources.LoadAll<CardData>("Biome/" + encounterData.biomeName + "/Card/Purifier")));
+                    cards.AddRange(Resources.LoadAll<CardData>("Biome/" + encounterData.biomeName + "/Card/Purifier"));
                     break;
                 case CardClass.psyker:
-                    cards.AddRange(new List<CardData>(Resources.LoadAll<CardData>("Biome/Generic/Card/Psyker")));
-                    cards.AddRange(new List<CardData>(Resources.LoadAll<CardData>("Biome/" + encounterData.biomeName + "/Card/Psyker")));
+                    cards.AddRange(Resources.LoadAll<CardData>("Biome/Generic/Card/Psyker"));
+                    cards.AddRange(Resources.LoadAll<CardData>("Biome/" + encounterData.biomeName + "/Card/Psyker"));
                     break;
                 default:
                     Debug.Log("erreur de class sur le hero");
@@ -412,7 +412,7 @@ public class RewardManager : MonoBehaviour
             {
                 // Only the Purifier has a class item folder; other classes draw from the generic
                 // items alone.
-                items.AddRange(new List<ItemData>(Resources.LoadAll<ItemData>("Biome/Generic/Item/Purifier")));
+                items.AddRange(Resources.LoadAll<ItemData>("Biome/Generic/Item/Purifier"));
             }
 
 

@@ -34,9 +34,7 @@ public class TitleScreen : MonoBehaviour
 
     public void OnClickContinu()
     {
-        string path = Application.persistentDataPath + "/SaveData.json";
-
-        string json = File.ReadAllText(path);
+        string json = File.ReadAllText(filePath);
         SaveData saveData = JsonUtility.FromJson<SaveData>(json);
 
 
