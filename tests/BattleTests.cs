@@ -4,7 +4,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// The jobs of a fight: its start, playing cards, the effects, the turns, the enemies, the rewards,
+/// What happens in a fight: its start, playing cards, the effects, the turns, the enemies, the rewards,
 /// death, items, the two classes, the hero panel, hovers and bars.
 /// </summary>
 public class BattleTests : GameTest
@@ -14,7 +14,7 @@ public class BattleTests : GameTest
     static string[] Names(GameObject menu) => menu.GetComponentsInChildren<Card>().Select(c => c.nameText.text).ToArray();
 
     [Fact]
-    public void J10_FightStart_SummonsRunsTheStartEventsAndDrawsTheHand()
+    public void FightStart_SummonsRunsTheStartEventsAndDrawsTheHand()
     {
         Fight(CardClass.purifier, s => s.heroData.items.Add(Asset<ItemData>("Biome/Generic/Item/Generic/BatterieDeBouclier")), "ChefDesDockers", "RatDesSoutes");
         Assert.Equal("Chef des dockers", Find<TextMeshProUGUI>("MainMonsterName").text);
@@ -29,7 +29,7 @@ public class BattleTests : GameTest
     }
 
     [Fact]
-    public void J11_PlayACard_RefusedWithoutPAAmmunitionOrEnemy_ElsePaidRunAndDiscarded()
+    public void PlayACard_RefusedWithoutPAAmmunitionOrEnemy_ElsePaidRunAndDiscarded()
     {
         Fight(CardClass.purifier, "RatDesSoutes");
         Enemy rat = Enemies[0];
@@ -61,7 +61,7 @@ public class BattleTests : GameTest
     }
 
     [Fact]
-    public void J12_CardTexts_ScaleWithTheHeroAndNeverGoBelowZero()
+    public void CardTexts_ScaleWithTheHeroAndNeverGoBelowZero()
     {
         Fight(CardClass.purifier, "RatDesSoutes");
         Card frappe = Draw("Biome/Generic/Card/Generic/FrappeLourde");
@@ -102,7 +102,7 @@ public class BattleTests : GameTest
     }
 
     [Fact]
-    public void J13_EachCardEffect_RunsItsEffectManagerMethod()
+    public void EachCardEffect_RunsItsEffectManagerMethod()
     {
         Fight(CardClass.purifier, "AbominationDuQuai", "AbominationDuQuai");
         Enemy a = Enemies[0], b = Enemies[1];
@@ -190,7 +190,7 @@ public class BattleTests : GameTest
     }
 
     [Fact]
-    public void J14_EndOfTurn_EnemiesActThenANewTurnBegins()
+    public void EndOfTurn_EnemiesActThenANewTurnBegins()
     {
         Fight(CardClass.purifier, "RatDesSoutes");
         Enemy rat = Enemies[0];
@@ -225,7 +225,7 @@ public class BattleTests : GameTest
     }
 
     [Fact]
-    public void J15_EnemyActions_OnTheHeroOrTheEnemy()
+    public void EnemyActions_OnTheHeroOrTheEnemy()
     {
         Fight(CardClass.purifier, "AbominationDuQuai", "SangsueGeante");
         Enemy self = Enemies[0], sangsue = Enemies[1];
@@ -265,7 +265,7 @@ public class BattleTests : GameTest
     }
 
     [Fact]
-    public void J16_EnemyDeath_RemovesItAndTheLastEndsTheFight()
+    public void EnemyDeath_RemovesItAndTheLastEndsTheFight()
     {
         Fight(CardClass.purifier, "Larve", "Larve", "Larve");
         Enemy first = Enemies[0];
@@ -290,7 +290,7 @@ public class BattleTests : GameTest
     }
 
     [Fact]
-    public void J17_FightReward_SpecialisationAtStageSixVictoryAtTheEgouts()
+    public void FightReward_SpecialisationAtStageSixVictoryAtTheEgouts()
     {
         Fight(CardClass.purifier, s => s.encounterData.encounterNumber = 6, "Larve");
         Play(Draw(Tir), Enemies[0]);
@@ -326,7 +326,7 @@ public class BattleTests : GameTest
     }
 
     [Fact]
-    public void J18_HeroDeath_SpendsTheFirstSavingItemElseDefeat()
+    public void HeroDeath_SpendsTheFirstSavingItemElseDefeat()
     {
         var pierre = Asset<ItemData>("Biome/Generic/Item/Generic/PierreDeResurrection");
         Fight(CardClass.purifier, s => { s.heroData.items.Add(pierre); s.heroData.items.Add(pierre); }, "RatDesSoutes");
@@ -350,7 +350,7 @@ public class BattleTests : GameTest
     }
 
     [Fact]
-    public void J19_ItemsAndWeapon_TextsAndTriggers()
+    public void ItemsAndWeapon_TextsAndTriggers()
     {
         string[] items = { "PlaqueDeBlindage", "BatterieDeBouclier", "ReacteurInstable", "TalismanDuChasseur", "EpinesElectriques", "GanteletAllumeur", "CarnetDeTactique" };
         Fight(CardClass.purifier, s => s.heroData.items.AddRange(items.Select(i => Asset<ItemData>("Biome/Generic/Item/Generic/" + i))), "AbominationDuQuai", "Larve");
@@ -375,7 +375,7 @@ public class BattleTests : GameTest
     }
 
     [Fact]
-    public void J20_Purifier_AmmunitionFromTheWeaponSpentAndReloaded()
+    public void Purifier_AmmunitionFromTheWeaponSpentAndReloaded()
     {
         Fight(CardClass.purifier, "AbominationDuQuai");
         Enemy abomination = Enemies[0];
@@ -389,7 +389,7 @@ public class BattleTests : GameTest
     }
 
     [Fact]
-    public void J21_Psyker_CounterToTenFiresTheEchoes()
+    public void Psyker_CounterToTenFiresTheEchoes()
     {
         Fight(CardClass.psyker, "AbominationDuQuai");
         Enemy abomination = Enemies[0];
@@ -406,7 +406,7 @@ public class BattleTests : GameTest
     }
 
     [Fact]
-    public void J22_HeroPanelAndMenus()
+    public void HeroPanelAndMenus()
     {
         Run(Choice(CardClass.purifier), "EncounterScene");
         Assert.Equal(new[] { "Purificatrice", "75\n75", "3/3", "3", "10", "0" }, new[] { "HeroName", "Health", "PA", "ClassCounter", "DeckNumber", "ItemNumber" }.Select(n => Find<TextMeshProUGUI>(n).text));
@@ -438,7 +438,7 @@ public class BattleTests : GameTest
     }
 
     [Fact]
-    public void J23_Hovers_WeaponEchoesPassiveAndStates()
+    public void Hovers_WeaponEchoesPassiveAndStates()
     {
         Fight(CardClass.purifier, "ChefDesDockers");
         ClassHover hover = Hero.classHover;
@@ -478,7 +478,7 @@ public class BattleTests : GameTest
     }
 
     [Fact]
-    public void J24_Bars_HealthShieldAndStates()
+    public void Bars_HealthShieldAndStates()
     {
         Fight(CardClass.purifier, "RatDesSoutes");
         Hero.TakeDamage(15, null);

@@ -5,7 +5,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// The rules the jobs rest on, where a real fault would show.
+/// The rules the game rests on, where a real fault would show.
 /// </summary>
 public class RuleTests : GameTest
 {

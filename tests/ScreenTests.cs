@@ -7,13 +7,13 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// The jobs outside the fights: title, pause menu, class selection, introduction, encounters,
+/// What happens outside the fights: title, pause menu, class selection, introduction, encounters,
 /// rewards picked there, the end screens, sound, save and the samples.
 /// </summary>
 public class ScreenTests : GameTest
 {
     [Fact]
-    public void J1_TitleWithoutSave_PlaysItsMusicAndStartsANewGame()
+    public void TitleWithoutSave_PlaysItsMusicAndStartsANewGame()
     {
         Load("TitleScreen");
         Assert.False(Shown("ContinueButton"));
@@ -28,7 +28,7 @@ public class ScreenTests : GameTest
     }
 
     [Fact]
-    public void J1_TitleWithSave_WarnsBeforeDeletingIt()
+    public void TitleWithSave_WarnsBeforeDeletingIt()
     {
         File.WriteAllText(SaveFile, "{}");
         Load("TitleScreen");
@@ -54,7 +54,7 @@ public class ScreenTests : GameTest
     }
 
     [Fact]
-    public void J2_Continue_ResumesOnTheEncounterOrTheFight()
+    public void Continue_ResumesOnTheEncounterOrTheFight()
     {
         StartSave start = Choice(CardClass.purifier);
         start.encounterData.encounterNumber = 3;
@@ -76,7 +76,7 @@ public class ScreenTests : GameTest
     }
 
     [Fact]
-    public void J3_PauseMenu_OneAcrossScenes_EscapeBackToTitleAndQuit()
+    public void PauseMenu_OneAcrossScenes_EscapeBackToTitleAndQuit()
     {
         Load("TitleScreen");
         var menu = Find<MainMenu>("MainMenu");
@@ -105,7 +105,7 @@ public class ScreenTests : GameTest
     }
 
     [Fact]
-    public void J4_ClassSelection_SavesTheStartingDataWithTheSeededState()
+    public void ClassSelection_SavesTheStartingDataWithTheSeededState()
     {
         StartSave start = Choice(CardClass.psyker);
         start.DisplayInfo();
@@ -134,7 +134,7 @@ public class ScreenTests : GameTest
     }
 
     [Fact]
-    public void J5_Introduction_TypesTheNarrationThenShowsTheButton()
+    public void Introduction_TypesTheNarrationThenShowsTheButton()
     {
         Choice(CardClass.purifier).LaunchRun();
         Host.Frame();
@@ -163,7 +163,7 @@ public class ScreenTests : GameTest
     }
 
     [Fact]
-    public void J6_FirstStage_ShowsTheFirstEncounterAndItsAnswers()
+    public void FirstStage_ShowsTheFirstEncounterAndItsAnswers()
     {
         Run(Choice(CardClass.purifier), "EncounterScene");
         Assert.Equal("ArriveeAuSpatioport", Encounter.encounter.name);
@@ -184,7 +184,7 @@ public class ScreenTests : GameTest
     }
 
     [Fact]
-    public void J7_Answer_ShowsTheChosenNode()
+    public void Answer_ShowsTheChosenNode()
     {
         Run(Choice(CardClass.purifier), "EncounterScene");
         SkipText();
@@ -204,7 +204,7 @@ public class ScreenTests : GameTest
     }
 
     [Fact]
-    public void J8_NothingSavesTheNextStage_MonsterSavesTheFight()
+    public void NothingSavesTheNextStage_MonsterSavesTheFight()
     {
         Run(Choice(CardClass.purifier), "EncounterScene");
         Resolve("NormalEncounter/HallAbandonne");
@@ -228,7 +228,7 @@ public class ScreenTests : GameTest
     static GameObject[] Rewards => GameObject.Find("RewardGrid").GetComponentsInChildren<Transform>().Where(t => t.parent?.name == "RewardGrid").Select(t => t.gameObject).ToArray();
 
     [Fact]
-    public void J8_CardAndItemOutcomes_OfferRandomRewardsAndNothing()
+    public void CardAndItemOutcomes_OfferRandomRewardsAndNothing()
     {
         Run(Choice(CardClass.psyker), "EncounterScene");
         Resolve("NormalEncounter/ArchivesDuPort");
@@ -260,7 +260,7 @@ public class ScreenTests : GameTest
     }
 
     [Fact]
-    public void J9_RewardPick_AddsTheCardTheItemOrTheWeapon()
+    public void RewardPick_AddsTheCardTheItemOrTheWeapon()
     {
         var fusil = Asset<WeaponData>("Biome/Generic/Item/Purifier/FusilToxique");
         var plaque = Asset<ItemData>("Biome/Generic/Item/Generic/PlaqueDeBlindage");
@@ -295,7 +295,7 @@ public class ScreenTests : GameTest
     }
 
     [Fact]
-    public void J25_VictoryAndDefeat_DeleteTheSaveThenGoBackToTheTitle()
+    public void VictoryAndDefeat_DeleteTheSaveThenGoBackToTheTitle()
     {
         File.WriteAllText(SaveFile, "{}");
         Load("VictoryScreen");
@@ -319,7 +319,7 @@ public class ScreenTests : GameTest
     }
 
     [Fact]
-    public void J26_Sound_OneManagerPlaysByNameSoundsFirst()
+    public void Sound_OneManagerPlaysByNameSoundsFirst()
     {
         Load("TitleScreen");
         AudioManager audio = Audio;
@@ -346,7 +346,7 @@ public class ScreenTests : GameTest
     }
 
     [Fact]
-    public void J27_SaveAndLoad_ContinuesTheRandomSequenceAndLoadsInTheNextRun()
+    public void SaveAndLoad_ContinuesTheRandomSequenceAndLoadsInTheNextRun()
     {
         Run(Choice(CardClass.purifier), "EncounterScene");
         var save = Find<SaveAndLoad>("Save");
@@ -365,7 +365,7 @@ public class ScreenTests : GameTest
     }
 
     [Fact]
-    public void J28_StageLabel_OnlyTheBossAtFourAndEight()
+    public void StageLabel_OnlyTheBossAtFourAndEight()
     {
         foreach (int stage in new[] { 2, 4, 8 })
         {
@@ -388,7 +388,7 @@ public class ScreenTests : GameTest
     }
 
     [Fact]
-    public void J29_DropdownSample_ShowsBothValuesOrTheError()
+    public void DropdownSample_ShowsBothValuesOrTheError()
     {
         var sample = new GameObject("Sample").AddComponent<DropdownSample>();
         var text = sample.gameObject.AddComponent<TextMeshProUGUI>();
